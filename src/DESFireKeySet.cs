@@ -198,6 +198,7 @@ namespace ELBETO.UniversalProgrammer.DESFireUniversalPlugin
                 // defaults of 0.
                 if (_version == new Version()) //Legacy pre-v1.0 config handling.  //v1.0 has empty xml version, for some reason...
                 {
+                    reader.Read();
                     if (reader.Name == "DESFireFileKey"){
                         var key = new DESFireFileKey();
                         key.ReadXml(reader);
@@ -282,6 +283,9 @@ namespace ELBETO.UniversalProgrammer.DESFireUniversalPlugin
                                 CustomChangeKeys[key.KeyType] = key;
                             }
                         }
+                        // Steps off the ChangeKeys end tag onto the next sibling.
+                        if (reader.NodeType == XmlNodeType.EndElement)
+                            reader.Read();
                     }
 
                     if (reader.Name == "ElbetoAccessPiccMasterKey")

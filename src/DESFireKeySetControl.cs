@@ -8,8 +8,8 @@ using DevExpress.XtraEditors.Repository;
 using ELBETO.UniversalProgrammer.Base;
 using ELBETO.UniversalProgrammer.Core.KeyManagement;
 using ELBETO.UniversalProgrammer.DESFireUniversalPlugin.Properties;
-using QuaroFen.Smartcard.Reader.Artemis.Configuration;
-using QuaroFen.UniversalEncoder.Stubs.DESFireProgrammer;
+using ElbetoGlobal.Smartcard.Reader.Artemis.Configuration;
+using ElbetoGlobal.UniversalEncoder.Stubs.DESFireProgrammer;
 
 namespace ELBETO.UniversalProgrammer.DESFireUniversalPlugin
 {
@@ -57,7 +57,7 @@ namespace ELBETO.UniversalProgrammer.DESFireUniversalPlugin
                 // _keySet, so a later InitializeKeyControls sees the rebuilt values, not the ones
                 // last assigned.
                 _keySet = new DESFireKeySet();
-                _keySet.ElbetoAccessKeyType = _dataType == DataType.CustomData
+                _keySet.ElbetoAccessKeyType = _dataType == DataType.Custom
                     ? ElbetoAccessAppKeyType.Default
                     : ElbetoAccessAppKeyType.Custom;
                 _keySet.ElbetoAccessKeySetConfig = (this.ddlKeySet.SelectedItem != null) ? this.ddlKeySet.SelectedItem as string : string.Empty;
@@ -79,7 +79,7 @@ namespace ELBETO.UniversalProgrammer.DESFireUniversalPlugin
                     _keySet.ElbetoAccessPiccMasterKey = new DESFireFileKey(
                         new Key { OID = overridePiccMasterOid, KeyLabel = Resources.ElbetoSoPiccMasterKey },
                         DESFireKeyType.ApplicationMaster, DESFireKeyDiversificationAlgorithm.DESFire_AES_CMAC,
-                        QuaroFen.Smartcard.CardEdge.DESfire.DESfireCryptoMethod.AES);
+                        ElbetoGlobal.Smartcard.CardEdge.DESfire.DESfireCryptoMethod.AES);
                 }
 
                 _keySet.CustomAuthKeys = this.desFireCustomKeyGridControl.GetUpdatedAuthKeys();
@@ -131,7 +131,7 @@ namespace ELBETO.UniversalProgrammer.DESFireUniversalPlugin
                 _instructionType = value;
                 // SetKeyControlVisibility below overwrites writeKeysPanel.Enabled, so its rule
                 // decides the final state.
-                this.writeKeysPanel.Enabled = value == WorkInstructionType.Write;
+                this.writeKeysPanel.Enabled = value == WorkInstructionType.Maintenance;
                 this.InitializeKeyControls();
                 this.SetKeyControlVisibility();
             }
@@ -146,13 +146,13 @@ namespace ELBETO.UniversalProgrammer.DESFireUniversalPlugin
         }
 
         /// <summary>
-        /// Only Write and NewCard with CustomData are checked; every other combination passes.
+        /// Only Maintenance and Setup with Custom data are checked; every other combination passes.
         /// Checks run read, read/write, then write, and stop at the first unconfigured key number.
         /// </summary>
         public bool ValidateKeys()
         {
-            if ((this.InstructionType == WorkInstructionType.Write || this.InstructionType == WorkInstructionType.NewCard) &&
-                this.DataType == DataType.CustomData)
+            if ((this.InstructionType == WorkInstructionType.Maintenance || this.InstructionType == WorkInstructionType.Setup) &&
+                this.DataType == DataType.Custom)
             {
                 if (!desFireCustomKeyGridControl.VerifyAppKeyHasBeenConfigured((int)this.fileReadKeyIdSpinEdit.Value,
                     DESFireKeyGridControl.FileKeyType.Read))
@@ -172,7 +172,7 @@ namespace ELBETO.UniversalProgrammer.DESFireUniversalPlugin
 
         private void InitializeKeyControls()
         {
-            ddlChangeKeySet.Enabled = _instructionType == WorkInstructionType.NewCard;
+            ddlChangeKeySet.Enabled = _instructionType == WorkInstructionType.Setup;
 
             if (_keySet != null)
             {
@@ -188,11 +188,11 @@ namespace ELBETO.UniversalProgrammer.DESFireUniversalPlugin
                 }
             }
 
-            // Only Credential restores the key set and SO key set selections; other data types
+            // Only ElbetoAccess restores the key set and SO key set selections; other data types
             // keep what the dropdowns already show.
             switch (_dataType)
             {
-                case DataType.Credential:
+                case DataType.ElbetoAccess:
                     if (_keySet != null)
                     {
                         if (this.ddlKeySet.Properties.Items.Contains(_keySet.ElbetoAccessKeySetConfig))
@@ -304,37 +304,37 @@ namespace ELBETO.UniversalProgrammer.DESFireUniversalPlugin
 
         private void SetKeyControlVisibility()
         {
-            this.keySetGroupControl.Visible = _instructionType == WorkInstructionType.NewCard ||
-                                                 _dataType == DataType.Credential;
+            this.keySetGroupControl.Visible = _instructionType == WorkInstructionType.Setup ||
+                                                 _dataType == DataType.ElbetoAccess;
 
-            this.soKeySetPanel.Enabled = _instructionType != WorkInstructionType.Verify &&
-                                            _dataType == DataType.Credential;
+            this.soKeySetPanel.Enabled = _instructionType != WorkInstructionType.ReadOnly &&
+                                            _dataType == DataType.ElbetoAccess;
 
-            this.overridePiccMasterCheckEdit.Visible = _dataType == DataType.Credential;
-            this.overridePiccMasterCheckEdit.Text = (_dataType == DataType.Credential && _instructionType == WorkInstructionType.NewCard)
+            this.overridePiccMasterCheckEdit.Visible = _dataType == DataType.ElbetoAccess;
+            this.overridePiccMasterCheckEdit.Text = (_dataType == DataType.ElbetoAccess && _instructionType == WorkInstructionType.Setup)
                 ? Resources.UseCustomPiccMasterAuthKey : Resources.OverrideDefaultPiccMasterKey;
-            this.fileKeysPanel.Visible = (_instructionType == WorkInstructionType.Verify || _instructionType == WorkInstructionType.Write)
-                && _dataType != DataType.Credential;
+            this.fileKeysPanel.Visible = (_instructionType == WorkInstructionType.ReadOnly || _instructionType == WorkInstructionType.Maintenance)
+                && _dataType != DataType.ElbetoAccess;
 
-            // Application-level settings show for Verify and Write, or whenever the PICC master
+            // Application-level settings show for ReadOnly and Maintenance, or whenever the PICC master
             // override is ticked.
-            this.appLevelSettingsPanel.Visible = (_instructionType == WorkInstructionType.Verify ||
-                _instructionType == WorkInstructionType.Write) ||
+            this.appLevelSettingsPanel.Visible = (_instructionType == WorkInstructionType.ReadOnly ||
+                _instructionType == WorkInstructionType.Maintenance) ||
                 this.overridePiccMasterCheckEdit.Checked;
 
-            this.desFireCustomKeyGridControl.Visible = _dataType == DataType.CustomData || this.overridePiccMasterCheckEdit.Checked;
+            this.desFireCustomKeyGridControl.Visible = _dataType == DataType.Custom || this.overridePiccMasterCheckEdit.Checked;
 
-            this.desFirePiccMasterKeyGridControl.Visible = _dataType == DataType.Credential
-                && (_instructionType == WorkInstructionType.Write || this.overridePiccMasterCheckEdit.Checked);
+            this.desFirePiccMasterKeyGridControl.Visible = _dataType == DataType.ElbetoAccess
+                && (_instructionType == WorkInstructionType.Maintenance || this.overridePiccMasterCheckEdit.Checked);
 
-            // Without the override, the PICC master grid can still be shown for Credential Write,
+            // Without the override, the PICC master grid can still be shown for ElbetoAccess Maintenance,
             // but it is read-only.
             this.desFirePiccMasterKeyGridControl.Enabled = this.overridePiccMasterCheckEdit.Checked;
 
-            // The read/write and write key numbers can be edited only for CustomData outside
-            // Verify.
-            this.fileReadWriteKeyPanel.Enabled = this.writeKeysPanel.Enabled = this.DataType == DataType.CustomData &&
-                                                                               this.InstructionType != WorkInstructionType.Verify;
+            // The read/write and write key numbers can be edited only for Custom data outside
+            // ReadOnly.
+            this.fileReadWriteKeyPanel.Enabled = this.writeKeysPanel.Enabled = this.DataType == DataType.Custom &&
+                                                                               this.InstructionType != WorkInstructionType.ReadOnly;
         }
 
         private void overridePiccMasterCheckEdit_CheckedChanged(object sender, EventArgs e)

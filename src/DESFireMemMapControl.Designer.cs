@@ -484,7 +484,7 @@ namespace ELBETO.UniversalProgrammer.DESFireUniversalPlugin
 			set
 			{
 				_dataType = value;
-				this.Enabled = (_dataType == ELBETO.UniversalProgrammer.Base.DataType.Binary);
+				this.Enabled = (_dataType == ELBETO.UniversalProgrammer.Base.DataType.Custom);
 			}
 		}
 

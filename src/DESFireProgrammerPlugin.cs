@@ -68,6 +68,7 @@ namespace ELBETO.UniversalProgrammer.DESFireUniversalPlugin
 
     public enum ElbetoAccessAppKeyType
     {
+        Default,
         Custom,
         ElbetoControlledKeys
     }

@@ -518,6 +518,7 @@ namespace ELBETO.UniversalProgrammer.DESFireUniversalPlugin
                                             cardInfo += string.Format("{0} {1}{2}", Resources.CredentialType, Resources.None, Environment.NewLine);                                                            
                                     }
                                 }
+                                return true;
                             }
                             catch (ArtemisMessageException ae)
                             {
@@ -539,9 +540,6 @@ namespace ELBETO.UniversalProgrammer.DESFireUniversalPlugin
                             sam.TurnOffField();
                         }
                     }
-                    // Every path that gets past the secure session ends here, including a fully
-                    // successful read. Callers therefore get false together with a filled-in
-                    // cardInfo, and should read the out string rather than the return value.
                     return false;
                 }
             }

@@ -11,7 +11,7 @@ using ELBETO.PACSFormat;
 using ELBETO.UniversalProgrammer.Core;
 using System.Diagnostics;
 
-using QuaroFen.Smartcard.CardEdge.DESfire;
+using ElbetoGlobal.Smartcard.CardEdge.DESfire;
 
 namespace ELBETO.UniversalProgrammer.DESFireUniversalPlugin
 {
