@@ -337,6 +337,7 @@ namespace ELBETO.UniversalProgrammer.DESFireUniversalPlugin
             resources.GetString("fileTypeComboBox.Properties.Items2"),
             resources.GetString("fileTypeComboBox.Properties.Items3")});
             this.fileTypeComboBox.Properties.TextEditStyle = DevExpress.XtraEditors.Controls.TextEditStyles.DisableTextEditor;
+            this.fileTypeComboBox.SelectedIndexChanged += new System.EventHandler(this.fileTypeComboBox_SelectedIndexChanged);
             // 
             // labelControl4
             // 

@@ -349,6 +349,14 @@ namespace DevExpress.XtraEditors
 
     public class GroupControl : GroupBox, ISupportInitialize
     {
+        /// <summary>
+        /// Docked controls leave the caption free.
+        /// </summary>
+        public override Rectangle DisplayRectangle
+        {
+            get { return new Rectangle(3, 18, Math.Max(0, Width - 6), Math.Max(0, Height - 21)); }
+        }
+
         public void BeginInit()
         {
         }

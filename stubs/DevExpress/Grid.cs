@@ -346,7 +346,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (_grid.Grid.Rows.Count > rowHandle && index >= 0)
                 editor.Bounds = _grid.Grid.GetCellDisplayRectangle(index, rowHandle, false);
             _grid.Grid.Controls.Add(editor);
-            editor.LostFocus += (s, a) => HideEditor();
+            editor.LostFocus += (s, a) => { if (_editor == editor) HideEditor(); };
             if (editor.Visible && editor.IsHandleCreated)
             {
                 editor.Focus();
@@ -454,9 +454,7 @@ namespace DevExpress.XtraGrid
             {
                 _mainView = value;
                 _mainView.GridControl = this;
-                Grid.Columns.Clear();
-                foreach (var column in _mainView.Columns)
-                    Grid.Columns.Add(column.Column);
+                EndInit();
             }
         }
 
@@ -481,8 +479,14 @@ namespace DevExpress.XtraGrid
         {
         }
 
+        /// <summary>
+        /// Shows the main view's columns.
+        /// </summary>
         public void EndInit()
         {
+            Grid.Columns.Clear();
+            foreach (var column in _mainView.Columns)
+                Grid.Columns.Add(column.Column);
         }
 
         internal void ClickNavigatorButton(NavigatorButton button)

@@ -165,6 +165,12 @@ namespace DevExpress.XtraWizard
                 e.Control.Visible = e.Control == SelectedPage;
         }
 
+        protected override void OnCreateControl()
+        {
+            base.OnCreateControl();
+            PerformLayout();
+        }
+
         protected override void OnLayout(LayoutEventArgs levent)
         {
             base.OnLayout(levent);
