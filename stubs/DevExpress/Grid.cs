@@ -16,7 +16,6 @@ using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 
 namespace DevExpress.XtraEditors
 {
@@ -184,7 +183,7 @@ namespace DevExpress.XtraGrid.Views.Base
 namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 {
     /// <summary>
-    /// The row and column under a point of the grid.
+    /// A row and column of the grid.
     /// </summary>
     public class GridHitInfo
     {
@@ -302,16 +301,6 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (_grid != null && _grid.DataSource != null)
                 _grid.CurrencyManager.Refresh();
             _grid?.Grid.Invalidate();
-        }
-
-        public GridHitInfo CalcHitInfo(Point point)
-        {
-            var hit = _grid.Grid.HitTest(point.X, point.Y);
-            return new GridHitInfo
-            {
-                RowHandle = hit.RowIndex >= 0 ? hit.RowIndex : GridControl.InvalidRowHandle,
-                Column = hit.ColumnIndex >= 0 ? Columns.FirstOrDefault(c => c.Column == _grid.Grid.Columns[hit.ColumnIndex]) : null
-            };
         }
 
         /// <summary>
