@@ -166,18 +166,13 @@ READER is a simulated reader file; KEY the SAM's secure-channel key in hex.";
         {
             var executeInfo = new WorkOrderExecuteInfo { EncoderName = "Encoder", FormatStore = new FormatStore(hostFile), KeyRef = new EncoderKeyReference() };
             CustomDataPluginManager.CustomDataPluginTable.Clear();
-            foreach (var raw in File.ReadAllLines(hostFile))
+            foreach (var line in Stubs.NameValueFile.Read(hostFile))
             {
-                var line = raw.Split('#')[0].Trim();
-                var eq = line.IndexOf('=');
-                if (eq < 0)
-                    continue;
-                var value = line.Substring(eq + 1).Trim();
-                var parts = value.Split('|').Select(p => p.Trim()).ToArray();
-                switch (line.Substring(0, eq).Trim())
+                var parts = line.Value.Split('|').Select(p => p.Trim()).ToArray();
+                switch (line.Key)
                 {
                     case "Encoder":
-                        executeInfo.EncoderName = value;
+                        executeInfo.EncoderName = line.Value;
                         break;
                     case "KeySet":
                         executeInfo.KeyRef.AddConfiguration(parts[0], parts[1], parts[2]);

@@ -86,11 +86,15 @@ namespace PluginTests
 
         private DESFireWorkOrderWizard ShowWizard(IWorkOrderInstruction instruction, params IWorkOrderInstruction[] previous)
         {
-            var wizard = new DESFireWorkOrderWizard(_plugin, previous.ToList(), instruction, HostExample.Program.LoadHostFile(_hostFile));
-            _forms.Add(wizard);
-            wizard.Show();
+            return Shown(new DESFireWorkOrderWizard(_plugin, previous.ToList(), instruction, HostExample.Program.LoadHostFile(_hostFile)));
+        }
+
+        private T Shown<T>(T form) where T : Form
+        {
+            _forms.Add(form);
+            form.Show();
             Application.DoEvents();
-            return wizard;
+            return form;
         }
 
         /// <summary>
@@ -208,9 +212,7 @@ namespace PluginTests
             control.KeySet = new DESFireKeySet();
             var form = new Form { ClientSize = new System.Drawing.Size(760, 500) };
             form.Controls.Add(control);
-            _forms.Add(form);
-            form.Show();
-            Application.DoEvents();
+            Shown(form);
             return control;
         }
 

@@ -356,7 +356,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         internal void OnCellFormatting(DataGridViewCellFormattingEventArgs e)
         {
-            var column = Columns.FirstOrDefault(c => c.Column == _grid.Grid.Columns[e.ColumnIndex]);
+            var column = ColumnAt(e.ColumnIndex);
             if (column == null || e.RowIndex < 0 || CustomDrawCell == null)
                 return;
             var appearance = new AppearanceObject { ForeColor = e.CellStyle.ForeColor, BackColor = e.CellStyle.BackColor };
@@ -367,8 +367,16 @@ namespace DevExpress.XtraGrid.Views.Grid
         internal void OnCellClicked(int rowIndex, int columnIndex)
         {
             _focusedRowHandle = rowIndex;
-            _focusedColumn = Columns.FirstOrDefault(c => c.Column == _grid.Grid.Columns[columnIndex]);
+            _focusedColumn = ColumnAt(columnIndex);
             ShowEditor();
+        }
+
+        /// <summary>
+        /// The column shown at this index of the grid's columns.
+        /// </summary>
+        private GridColumn ColumnAt(int index)
+        {
+            return Columns.FirstOrDefault(c => c.Column == _grid.Grid.Columns[index]);
         }
 
         private void SyncCurrentCell()

@@ -6,11 +6,11 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Globalization;
-using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using ELBETO.PACSFormat;
 using ELBETO.UniversalProgrammer.Base;
+using Stubs;
 
 namespace ELBETO.PACSFormat
 {
@@ -78,14 +78,13 @@ namespace ELBETO.UniversalProgrammer.Core
             foreach (var file in _files)
             {
                 List<FormatParameter> current = null;
-                foreach (var raw in File.ReadAllLines(file))
+                foreach (var line in NameValueFile.Read(file))
                 {
-                    var line = raw.Split('#')[0].Trim();
-                    if (line.StartsWith("Format="))
-                        _formats[line.Substring(7).Trim()] = current = new List<FormatParameter>();
-                    else if (line.StartsWith("Param=") && current != null)
+                    if (line.Key == "Format")
+                        _formats[line.Value] = current = new List<FormatParameter>();
+                    else if (line.Key == "Param" && current != null)
                     {
-                        var parts = line.Substring(6).Split('|');
+                        var parts = line.Value.Split('|');
                         current.Add(new FormatParameter
                         {
                             ParamID = parts[0],

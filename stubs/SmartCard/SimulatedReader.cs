@@ -56,29 +56,34 @@ namespace ElbetoGlobal.Smartcard.CardEdge.Artemis
 
         public bool AutonomousMode { get; private set; } = true;
 
+        /// <summary>
+        /// The reader file's settings, read when the SAM is first asked something.
+        /// </summary>
+        private Dictionary<string, string> Values
+        {
+            get
+            {
+                if (_settings == null)
+                {
+                    if (!File.Exists(_readerName))
+                        throw new ArtemisMessageException(ErrorCode.FromInt(2), "Reader not found: " + _readerName);
+                    _settings = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+                    foreach (var item in Stubs.NameValueFile.Read(_readerName))
+                        _settings[item.Key] = item.Value;
+                }
+                return _settings;
+            }
+        }
+
         internal string Setting(string name)
         {
-            if (_settings == null)
-            {
-                if (!File.Exists(_readerName))
-                    throw new ArtemisMessageException(ErrorCode.FromInt(2), "Reader not found: " + _readerName);
-                _settings = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-                foreach (var raw in File.ReadAllLines(_readerName))
-                {
-                    var line = raw.Split('#')[0].Trim();
-                    var eq = line.IndexOf('=');
-                    if (eq > 0)
-                        _settings[line.Substring(0, eq).Trim()] = line.Substring(eq + 1).Trim();
-                }
-            }
             string value;
-            return _settings.TryGetValue(name, out value) ? value : null;
+            return Values.TryGetValue(name, out value) ? value : null;
         }
 
         internal IEnumerable<KeyValuePair<string, string>> Settings(string prefix)
         {
-            Setting(prefix);
-            foreach (var item in _settings)
+            foreach (var item in Values)
                 if (item.Key.StartsWith(prefix, StringComparison.OrdinalIgnoreCase))
                     yield return new KeyValuePair<string, string>(item.Key.Substring(prefix.Length), item.Value);
         }
