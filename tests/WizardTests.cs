@@ -124,7 +124,7 @@ namespace PluginTests
             var memMap = Get<DESFireMemMapControl>(wizard, "desFireMemMapControl1");
             Get<ComboBoxEdit>(memMap, "fileTypeComboBox").SelectedIndex = 3;
             Assert.True(Get<SpinEdit>(memMap, "maxRecordsSpinEdit").Enabled);
-            Get<SpinEdit>(memMap, "maxRecordsSpinEdit").Value = 20;
+            Get<SpinEdit>(memMap, "maxRecordsSpinEdit").Text = "20";
             Get<TextEdit>(memMap, "appIdTextEdit").Text = "ABCDEF";
             Click(control, "Next >");
             Assert.Same(Get<WizardPage>(wizard, "selectKeyWizardPage"), control.SelectedPage);
@@ -133,7 +133,7 @@ namespace PluginTests
             var grid = Get<DESFireKeyGridControl>(keys, "desFireCustomKeyGridControl");
             var view = Get<GridView>(grid, "gridView1");
             Choose(view, 2, Get<GridColumn>(grid, "colKey"), k => k.ToString() == "AES key");
-            Get<SpinEdit>(keys, "fileReadKeyIdSpinEdit").Value = 1;
+            Get<SpinEdit>(keys, "fileReadKeyIdSpinEdit").Text = "1";
             Click(control, "Next >");
             Click(control, "Finish");
 
@@ -272,7 +272,7 @@ namespace PluginTests
         public void ValidateKeysFailsForAFileKeyNumberWithoutAKey()
         {
             var keys = ShowKeySetControl(DataType.Custom, WorkInstructionType.Maintenance);
-            Get<SpinEdit>(keys, "fileWriteKeyIdSpinEdit").Value = 2;
+            Get<SpinEdit>(keys, "fileWriteKeyIdSpinEdit").Text = "2";
             var valid = true;
             Assert.Equal(new[] { "Improper Configuration" }, WithDialogs(() => valid = keys.ValidateKeys()));
             Assert.False(valid);

@@ -469,11 +469,11 @@ namespace DevExpress.XtraEditors
         public RepositoryItemSpinEdit Properties { get; private set; }
 
         /// <summary>
-        /// A value outside the limits is brought to the nearest limit.
+        /// The typed text is taken up first; a value outside the limits is brought to the nearest limit.
         /// </summary>
         public new decimal Value
         {
-            get { return base.Value; }
+            get { ValidateEditText(); return base.Value; }
             set { base.Value = Math.Max(Minimum, Math.Min(Maximum, value)); }
         }
     }
