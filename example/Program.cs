@@ -105,31 +105,30 @@ READER is a simulated reader file; KEY the SAM's secure-channel key in hex.";
 
         private static int Reload(ITechnologyPlugin plugin, string command, string file, TextWriter output)
         {
-            string xml;
             try
             {
-                xml = File.ReadAllText(file);
+                var xml = File.ReadAllText(file);
+                if (command == "keyset")
+                {
+                    var keySet = plugin.CreateKeySet();
+                    ((ICrossAppDomainXmlSerializable)keySet).ReadXmlString(xml);
+                    output.WriteLine(((ICrossAppDomainXmlSerializable)keySet).WriteXmlString());
+                    for (var keyNum = 0; keyNum < 14; keyNum++)
+                        output.WriteLine("Key {0} OID: {1}", keyNum, keySet.GetFileKeyOID(keyNum));
+                }
+                else
+                {
+                    var memMap = plugin.CreateMemoryMapConfiguration();
+                    ((ICrossAppDomainXmlSerializable)memMap).ReadXmlString(xml);
+                    output.WriteLine(((ICrossAppDomainXmlSerializable)memMap).WriteXmlString());
+                    output.WriteLine("Custom file size: {0}", memMap.GetCustomFileSize());
+                    output.WriteLine("Block size: {0}", memMap.GetBlockSize());
+                }
             }
             catch (Exception ex)
             {
                 output.WriteLine("Error: {0}", ex.Message);
                 return 1;
-            }
-            if (command == "keyset")
-            {
-                var keySet = plugin.CreateKeySet();
-                ((ICrossAppDomainXmlSerializable)keySet).ReadXmlString(xml);
-                output.WriteLine(((ICrossAppDomainXmlSerializable)keySet).WriteXmlString());
-                for (var keyNum = 0; keyNum < 14; keyNum++)
-                    output.WriteLine("Key {0} OID: {1}", keyNum, keySet.GetFileKeyOID(keyNum));
-            }
-            else
-            {
-                var memMap = plugin.CreateMemoryMapConfiguration();
-                ((ICrossAppDomainXmlSerializable)memMap).ReadXmlString(xml);
-                output.WriteLine(((ICrossAppDomainXmlSerializable)memMap).WriteXmlString());
-                output.WriteLine("Custom file size: {0}", memMap.GetCustomFileSize());
-                output.WriteLine("Block size: {0}", memMap.GetBlockSize());
             }
             return 0;
         }

@@ -782,15 +782,15 @@ namespace ELBETO.UniversalProgrammer.DESFireUniversalPlugin
                 if (NumApplicationKeys < 14)
                 {
                     // The new row takes the ApplicationMaster row's method and diversification.
-                    // Its auth key starts empty under 3-key TDES diversification, otherwise as the
-                    // transport key.
+                    // Its auth key starts empty under the 3-key TDES method or diversification,
+                    // otherwise as the transport key.
                     var appMasterRowHandle = this.gridView1.LocateByValue(colKeyType.FieldName, DESFireKeyType.ApplicationMaster);
                     var appMasterKeyDivAlgo = GetKeyDivAlgoFromDescription(this.gridView1.GetRowCellValue(appMasterRowHandle, colKeyDiversifierAlgorithm) as string);
                     var appMasterCryptoMethod = GetCryptoMethodTypeFromDescription(this.gridView1.GetRowCellValue(appMasterRowHandle, colCryptoMethod) as string);
                     this.dtAppKeys.Rows.Add(new object[] 
                     { 
                         (DESFireKeyType)_numApplicationKeys++, 
-                        appMasterKeyDivAlgo == DESFireKeyDiversificationAlgorithm.TDES_3 ? NoKeySelected: NxpDefaultTransportKey, 
+                        appMasterKeyDivAlgo == DESFireKeyDiversificationAlgorithm.TDES_3 || appMasterCryptoMethod == DESfireCryptoMethod.TDES_3K ? NoKeySelected: NxpDefaultTransportKey, 
                         GetCryptoMethodDescription(appMasterCryptoMethod), 
                         GetKeyDivAlgoDescription(appMasterKeyDivAlgo),
                         NoKeySelected

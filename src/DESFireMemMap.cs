@@ -138,14 +138,12 @@ namespace ELBETO.UniversalProgrammer.DESFireUniversalPlugin
 
         public void ReadXml(System.Xml.XmlReader reader)
         {
-            // Any parse failure is logged and swallowed, so settings assigned before the failing
-            // attribute keep their read values and the rest keep their previous or default values.
-            // Callers get no exception for malformed input.
+            // Any parse failure is logged and rethrown, so the caller learns that the settings
+            // were not read.
             try
             {
                 // The first five attributes are required: a missing one makes the parse throw,
-                // which is caught below and stops reading, leaving every later attribute at its
-                // default.
+                // which is logged below and stops reading.
                 FileType = (DESFireFileType)Enum.Parse(typeof(DESFireFileType), reader.GetAttribute("FileType"));
                 ApplicationID = uint.Parse(reader.GetAttribute("ApplicationID"));
                 FileID = uint.Parse(reader.GetAttribute("FileID"));
@@ -220,6 +218,7 @@ namespace ELBETO.UniversalProgrammer.DESFireUniversalPlugin
             catch (Exception ex)
             {
                 Logging.Instance.LogException(this, System.Diagnostics.TraceEventType.Error, ex);
+                throw;
             }
         }
 

@@ -288,7 +288,7 @@ namespace ELBETO.UniversalProgrammer.DESFireUniversalPlugin
                                     return false;
                                 }
                                 var cardInfo = d.ScanFieldForCard();
-                                uniqueCardId = cardInfo.Csn;
+                                uniqueCardId = cardInfo?.Csn ?? uniqueCardId;
                                 // On success, uniqueCardId receives the CSN that ScanFieldForCard
                                 // returned. On every failure path it stays the empty array
                                 // assigned at the top.

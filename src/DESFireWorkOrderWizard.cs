@@ -55,7 +55,7 @@ namespace ELBETO.UniversalProgrammer.DESFireUniversalPlugin
                     this.customDataPluginsComboBox.Properties.Items.Add(customDataPlugin);
                     // The plugin matching the instruction's saved PluginID is preselected. If none
                     // matches, the first plugin is used below.
-                    if (customDataPlugin.PluginID == WorkInstruction.CustomInfo.PluginID)
+                    if (customDataPlugin.PluginID == WorkInstruction.CustomInfo?.PluginID)
                     {
                         customDataPluginsComboBox.SelectedItem = customDataPlugin;
                     }
@@ -304,7 +304,7 @@ namespace ELBETO.UniversalProgrammer.DESFireUniversalPlugin
 
             // Set Custom Format naming control
             if (WorkInstruction.DataType == DataType.Custom)
-                customNameTextEdit.Text = WorkInstruction.CustomInfo.FieldName;
+                customNameTextEdit.Text = WorkInstruction.CustomInfo?.FieldName;
 
 
         }
@@ -384,7 +384,7 @@ namespace ELBETO.UniversalProgrammer.DESFireUniversalPlugin
 
 
             #region Validate forward progress and store workinstruction parameters
-            if (e.PrevPage == this.formatSelectWizardPage)
+            if (e.PrevPage == this.formatSelectWizardPage && e.Direction == DevExpress.XtraWizard.Direction.Forward)
             {
                 if (customDataRadioButton.Checked)
                 {

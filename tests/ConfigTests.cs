@@ -181,18 +181,14 @@ namespace PluginTests
         }
 
         [Fact]
-        public void MemoryMapStopsAndLogsAtABadRequiredAttribute()
+        public void MemoryMapFailsAndLogsAtABadRequiredAttribute()
         {
             var dir = Path.Combine(Path.GetTempPath(), "desfire-tests-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             Plugin.SetProgramDataRootDirectory(dir);
             try
             {
-                var loaded = LoadMemMap("<MemoryMapConfig FileType=\"ValueFile\" ApplicationID=\"5\" FileID=\"x\" FileSize=\"32\" DeleteExistingApplication=\"True\" DataTransmissionType=\"Clear\" />");
-                Assert.Equal(DESFireFileType.ValueFile, loaded.FileType);
-                Assert.Equal(5u, loaded.ApplicationID);
-                Assert.Equal(16u, loaded.FileSize);
-                Assert.Equal(DESFireDataTransmissionType.TripleDES, loaded.DataTransmissionType);
+                Assert.Throws<FormatException>(() => LoadMemMap("<MemoryMapConfig FileType=\"ValueFile\" ApplicationID=\"5\" FileID=\"x\" FileSize=\"32\" DeleteExistingApplication=\"True\" />"));
                 Assert.Contains("Error DESFireMemMap FormatException", File.ReadAllText(Path.Combine(dir, Logging.LogFileName)));
             }
             finally

@@ -182,6 +182,16 @@ namespace PluginTests
         }
 
         [Fact]
+        public void InstructionWithoutCustomDataInfoIsSetUpInFull()
+        {
+            var instruction = _plugin.CreateWorkOrderInstruction();
+            instruction.CustomInfo = null;
+            var wizard = ShowWizard(instruction);
+            Assert.Equal(2, Get<ComboBoxEdit>(wizard, "customDataPluginsComboBox").Properties.Items.Count);
+            Assert.Contains(Get<DESFireKeySetControl>(wizard, "desFireKeySetControl1"), Get<WizardPage>(wizard, "selectKeyWizardPage").Controls.Cast<Control>());
+        }
+
+        [Fact]
         public void CustomDataNameOfAPreviousInstructionStopsTheMove()
         {
             var previous = _plugin.CreateWorkOrderInstruction();
@@ -266,6 +276,10 @@ namespace PluginTests
             Assert.Equal(new[] { "3-Key Triple DES", "3-Key Triple DES", "3-Key Triple DES" }, Enumerable.Range(2, 3).Select(row => view.GetRowCellValue(row, method)));
             Assert.Equal("No diversification", view.GetRowCellValue(4, Get<GridColumn>(grid, "colKeyDiversifierAlgorithm")));
             Assert.Equal("DES / 2-Key Triple DES", view.GetRowCellValue(0, method));
+
+            var gridControl = Get<GridControl>(grid, "authKeysGridControl");
+            gridControl.EmbeddedNavigator.Buttons.DoClick(gridControl.EmbeddedNavigator.Buttons.Append);
+            Assert.Equal("None", view.GetRowCellValue(view.RowCount - 1, Get<GridColumn>(grid, "colKey")).ToString());
         }
 
         [Fact]
