@@ -778,8 +778,8 @@ namespace ELBETO.UniversalProgrammer.DESFireUniversalPlugin
             else if (e.Button.ButtonType == NavigatorButtonType.Append)
             {
                 e.Handled = true;
-                // Appending stops once NumApplicationKeys reaches 14.
-                if (NumApplicationKeys < 14)
+                // Appending stops once NumApplicationKeys reaches NUM_KEYS_PER_APPLICATION.
+                if (NumApplicationKeys < DESFireKeySet.NUM_KEYS_PER_APPLICATION)
                 {
                     // The new row takes the ApplicationMaster row's method and diversification.
                     // Its auth key starts empty under the 3-key TDES method or diversification,

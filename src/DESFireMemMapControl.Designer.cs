@@ -550,8 +550,8 @@ namespace ELBETO.UniversalProgrammer.DESFireUniversalPlugin
 
         private void fileTypeComboBox_SelectedIndexChanged(object sender, EventArgs e)
         {
-            maxRecordsSpinEdit.Enabled = (this.fileTypeComboBox.SelectedIndex == 3);
-            this.valueFileOptionsGroupControl.Enabled = (this.fileTypeComboBox.SelectedIndex == 2);
+            maxRecordsSpinEdit.Enabled = ((DESFireFileType)this.fileTypeComboBox.SelectedIndex == DESFireFileType.RecordFile);
+            this.valueFileOptionsGroupControl.Enabled = ((DESFireFileType)this.fileTypeComboBox.SelectedIndex == DESFireFileType.ValueFile);
         }
 
 		ELBETO.UniversalProgrammer.Base.CredentialType _credentialType;

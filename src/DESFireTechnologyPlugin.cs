@@ -511,7 +511,7 @@ namespace ELBETO.UniversalProgrammer.DESFireUniversalPlugin
                                         // application when either of these two application IDs is
                                         // present. Any other set of IDs, including a non-empty
                                         // one, is reported as None.
-                                        bool bHasELBETOAccessApp = appIds.Contains(0x53494F) || appIds.Contains(0xD3494F);
+                                        bool bHasELBETOAccessApp = appIds.Contains(DESFireKeySet.DESFIRE_SO_PACS_AID) || appIds.Contains(DESFireKeySet.ERRONEOUS_DESFIRE_SO_PACS_AID);
                                         if (bHasELBETOAccessApp)
                                             cardInfo += string.Format("{0} {1}{2}", Resources.CredentialType, Resources.StandardELBETOAccessApp, Environment.NewLine);
                                         else

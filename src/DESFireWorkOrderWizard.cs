@@ -274,7 +274,7 @@ namespace ELBETO.UniversalProgrammer.DESFireUniversalPlugin
             // mapping, so both places must change together. A KeySet that is not a DESFireKeySet
             // throws here. The constructor's catch then logs it, and the remaining setup in this
             // method and the constructor is skipped.
-            elbetoAccessAppIdComboBox.SelectedIndex = ((DESFireKeySet)WorkInstruction.KeySet).PacsSoAid == 0xD3494F ? 1 : 0;
+            elbetoAccessAppIdComboBox.SelectedIndex = ((DESFireKeySet)WorkInstruction.KeySet).PacsSoAid == DESFireKeySet.ERRONEOUS_DESFIRE_SO_PACS_AID ? 1 : 0;
 
             switch (InstructionType)
             {
@@ -549,7 +549,7 @@ namespace ELBETO.UniversalProgrammer.DESFireUniversalPlugin
             WorkInstruction.ReadCSNOnly = (this.chkReadCSN.Checked);
             try
             {
-                ((DESFireKeySet)WorkInstruction.KeySet).PacsSoAid = (elbetoAccessAppIdComboBox.SelectedIndex == 1) ? 0xD3494F : 0x53494F;
+                ((DESFireKeySet)WorkInstruction.KeySet).PacsSoAid = (elbetoAccessAppIdComboBox.SelectedIndex == 1) ? DESFireKeySet.ERRONEOUS_DESFIRE_SO_PACS_AID : DESFireKeySet.DESFIRE_SO_PACS_AID;
             }
             catch { }
         }
