@@ -348,35 +348,35 @@ namespace ELBETO.UniversalProgrammer.DESFireUniversalPlugin
         /// </summary>
         private DESfireCryptoMethod GetDefaultCryptoMethod(DESFireKeyType keyType)
         {
-            DESfireCryptoMethod defaultCrytoMethod;
+            DESfireCryptoMethod defaultCryptoMethod;
 
             switch (keyType)
             {
                 case DESFireKeyType.PiccMaster:
                     {
-                        defaultCrytoMethod = DESfireCryptoMethod.DES;
+                        defaultCryptoMethod = DESfireCryptoMethod.DES;
                         break;
                     }
                 case DESFireKeyType.ApplicationMaster:
                     {
-                        defaultCrytoMethod = DESfireCryptoMethod.DES;
+                        defaultCryptoMethod = DESfireCryptoMethod.DES;
                         break;
                     }
                 default:
                     {
                         if (ActiveKeys.ContainsKey(DESFireKeyType.ApplicationMaster))
                         {
-                            defaultCrytoMethod = ActiveKeys[DESFireKeyType.ApplicationMaster].CryptographyMethod;
+                            defaultCryptoMethod = ActiveKeys[DESFireKeyType.ApplicationMaster].CryptographyMethod;
                         }
                         else
                         {
-                            defaultCrytoMethod = DESfireCryptoMethod.DES;
+                            defaultCryptoMethod = DESfireCryptoMethod.DES;
                         }
                         break;
                     }
             }
 
-            return defaultCrytoMethod;
+            return defaultCryptoMethod;
         }
 
 
@@ -483,8 +483,8 @@ namespace ELBETO.UniversalProgrammer.DESFireUniversalPlugin
         /// </summary>
         private void CheckKeyLengthMatchesCryptoMethod(int rowHandle, DESfireCryptoMethod cryptoMethod, bool checkChangeKey)
         {
-            var fieldName = checkChangeKey ? colChangeKey : colKey;
-            var key = this.gridView1.GetRowCellValue(rowHandle, fieldName) as Key;
+            var column = checkChangeKey ? colChangeKey : colKey;
+            var key = this.gridView1.GetRowCellValue(rowHandle, column) as Key;
 
             if (key != NoKeySelected)
             {
@@ -492,12 +492,12 @@ namespace ELBETO.UniversalProgrammer.DESFireUniversalPlugin
                 {
                     if(!_custom24ByteKeys.ContainsKey(key.OID))
                     {
-                        this.gridView1.SetRowCellValue(rowHandle, fieldName, NoKeySelected);
+                        this.gridView1.SetRowCellValue(rowHandle, column, NoKeySelected);
                     }
                 }
                 else if(key != NxpDefaultTransportKey && !_custom16ByteKeys.ContainsKey(key.OID) && !_elbetoPiccMasterKeys.Keys.Contains(key.OID))
                 {
-                    this.gridView1.SetRowCellValue(rowHandle, fieldName, checkChangeKey ? NoKeySelected : NxpDefaultTransportKey);
+                    this.gridView1.SetRowCellValue(rowHandle, column, checkChangeKey ? NoKeySelected : NxpDefaultTransportKey);
                 }
             }
             
@@ -509,8 +509,8 @@ namespace ELBETO.UniversalProgrammer.DESFireUniversalPlugin
         /// </summary>
         private void CheckKeyLengthMatchesKeyDivAlgo(int rowHandle, DESFireKeyDiversificationAlgorithm keyDivAlgo, bool checkChangeKey)
         {
-            var fieldName = checkChangeKey ? colChangeKey : colKey;
-            var key = this.gridView1.GetRowCellValue(rowHandle, fieldName) as Key;
+            var column = checkChangeKey ? colChangeKey : colKey;
+            var key = this.gridView1.GetRowCellValue(rowHandle, column) as Key;
 
             if (key != NoKeySelected)
             {
@@ -518,12 +518,12 @@ namespace ELBETO.UniversalProgrammer.DESFireUniversalPlugin
                 {
                     if (!_custom24ByteKeys.ContainsKey(key.OID))
                     {
-                        this.gridView1.SetRowCellValue(rowHandle, fieldName, NoKeySelected);
+                        this.gridView1.SetRowCellValue(rowHandle, column, NoKeySelected);
                     }
                 }
                 else if (key != NxpDefaultTransportKey && !_custom16ByteKeys.ContainsKey(key.OID) && !_elbetoPiccMasterKeys.Keys.Contains(key.OID))
                 {
-                    this.gridView1.SetRowCellValue(rowHandle, fieldName, checkChangeKey ? NoKeySelected : NxpDefaultTransportKey);
+                    this.gridView1.SetRowCellValue(rowHandle, column, checkChangeKey ? NoKeySelected : NxpDefaultTransportKey);
                 }
             }
         }

@@ -16,7 +16,7 @@ namespace ELBETO.UniversalProgrammer.DESFireUniversalPlugin
     {
         private bool _isPiccMasterKeyChangeable = true;
 
-        private bool _isThisConfigChangeable = true;
+        private bool _isPiccMasterConfigChangeable = true;
 
         private bool _allowNoAuthPiccMasterDirListAccess = true;
 
@@ -39,11 +39,11 @@ namespace ELBETO.UniversalProgrammer.DESFireUniversalPlugin
         /// <summary>
         /// TripleDES is the default, and ReadXml keeps it when the attribute is absent.
         /// </summary>
-        private DESFireDataTransmissionType _dataTRansmissionType = DESFireDataTransmissionType.TripleDES;
+        private DESFireDataTransmissionType _dataTransmissionType = DESFireDataTransmissionType.TripleDES;
         public DESFireDataTransmissionType DataTransmissionType
         {
-            get { return _dataTRansmissionType; }
-            set { _dataTRansmissionType = value; }
+            get { return _dataTransmissionType; }
+            set { _dataTransmissionType = value; }
         }
 
         /// <summary>
@@ -108,13 +108,10 @@ namespace ELBETO.UniversalProgrammer.DESFireUniversalPlugin
             set { _isPiccMasterKeyChangeable = value; }
         }
 
-        /// <summary>
-        /// Stored in _isThisConfigChangeable; the property name is what is serialized.
-        /// </summary>
         public bool IsPiccMasterConfigChangeable
         {
-            get { return _isThisConfigChangeable; }
-            set { _isThisConfigChangeable = value; }
+            get { return _isPiccMasterConfigChangeable; }
+            set { _isPiccMasterConfigChangeable = value; }
         }
 
         public uint GetCustomFileSize()

@@ -195,7 +195,7 @@ namespace ELBETO.UniversalProgrammer.DESFireUniversalPlugin
             this.elbetoAccessAppRadioButton.Properties.Caption = resources.GetString("elbetoAccessAppRadioButton.Properties.Caption");
             this.elbetoAccessAppRadioButton.Properties.CheckStyle = DevExpress.XtraEditors.Controls.CheckStyles.Radio;
             this.elbetoAccessAppRadioButton.Properties.RadioGroupIndex = 1;
-            this.elbetoAccessAppRadioButton.CheckedChanged += new System.EventHandler(this.formatDataRadioButton_CheckedChanged);
+            this.elbetoAccessAppRadioButton.CheckedChanged += new System.EventHandler(this.elbetoAccessAppRadioButton_CheckedChanged);
             // 
             // customDataRadioButton
             // 
@@ -388,7 +388,7 @@ namespace ELBETO.UniversalProgrammer.DESFireUniversalPlugin
             this.Controls.Add(this.wizardControl1);
             this.Name = "DESFireWorkOrderWizard";
             this.ShowIcon = false;
-            this.Shown += new System.EventHandler(this.GenericWorkOrderWizard_Shown);
+            this.Shown += new System.EventHandler(this.DESFireWorkOrderWizard_Shown);
             ((System.ComponentModel.ISupportInitialize)(this.wizardControl1)).EndInit();
             this.wizardControl1.ResumeLayout(false);
             this.welcomeWizardPage1.ResumeLayout(false);

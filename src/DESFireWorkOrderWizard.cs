@@ -560,7 +560,7 @@ namespace ELBETO.UniversalProgrammer.DESFireUniversalPlugin
         /// Visibility of the app-ID group follows both the data type and whether the instruction is
         /// Maintenance.
         /// </summary>
-        private void formatDataRadioButton_CheckedChanged(object sender, EventArgs e)
+        private void elbetoAccessAppRadioButton_CheckedChanged(object sender, EventArgs e)
         {
             this.formatSelectGroup.Enabled = elbetoAccessAppRadioButton.Checked;
             this.formatGroup.Visible = elbetoAccessAppRadioButton.Checked;
@@ -669,7 +669,7 @@ namespace ELBETO.UniversalProgrammer.DESFireUniversalPlugin
         }
         #endregion
 
-        private void GenericWorkOrderWizard_Shown(object sender, EventArgs e)
+        private void DESFireWorkOrderWizard_Shown(object sender, EventArgs e)
         {
             // This resets any wait cursor left over from building the form.
             System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
