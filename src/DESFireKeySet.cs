@@ -169,7 +169,7 @@ namespace ELBETO.UniversalProgrammer.DESFireUniversalPlugin
 
                 string v = reader.GetAttribute("Version");
 
-                if (!string.IsNullOrEmpty((v)))
+                if (!string.IsNullOrEmpty(v))
                     _version = Version.Parse(v);
 
                 // The 1.1 and 1.2 attributes are parsed only when the version says they exist. A
@@ -222,14 +222,7 @@ namespace ELBETO.UniversalProgrammer.DESFireUniversalPlugin
                         key.ReadXml(reader);
                         if (!CustomAuthKeys.ContainsKey(key.KeyType))
                         {
-                            if (!CustomAuthKeys.ContainsKey(key.KeyType))
-                            {
-                                CustomAuthKeys.Add(key.KeyType, key);
-                            }
-                            else
-                            {
-                                CustomAuthKeys[key.KeyType] = key;
-                            }
+                            CustomAuthKeys.Add(key.KeyType, key);
                         }
                     }
                     reader.Read();
@@ -333,9 +326,7 @@ namespace ELBETO.UniversalProgrammer.DESFireUniversalPlugin
 
             // Output is always stamped CURRENT_VERSION, so a legacy document read and saved again
             // comes back in the current layout.
-            var version = CURRENT_VERSION;
-
-            writer.WriteAttributeString("Version", version.ToString());
+            writer.WriteAttributeString("Version", CURRENT_VERSION.ToString());
 
             writer.WriteAttributeString("PacsSoAid", PacsSoAid.ToString());
 

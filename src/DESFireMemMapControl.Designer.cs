@@ -498,8 +498,8 @@ namespace ELBETO.UniversalProgrammer.DESFireUniversalPlugin
 				_memMap = new DESFireMemMap();
 
 				_memMap.FileType = (DESFireFileType)(this.fileTypeComboBox.SelectedIndex);
-				_memMap.ApplicationID = (Convert.ToUInt32((string.IsNullOrEmpty(this.appIdTextEdit.Text)) ? 0 : UInt32.Parse(this.appIdTextEdit.Text,
-					System.Globalization.NumberStyles.AllowHexSpecifier)));
+				_memMap.ApplicationID = (string.IsNullOrEmpty(this.appIdTextEdit.Text)) ? 0 : UInt32.Parse(this.appIdTextEdit.Text,
+					System.Globalization.NumberStyles.AllowHexSpecifier);
 				_memMap.FileID = (UInt32)(this.fileIdSpinEdit.Value);
 				_memMap.FileSize = (UInt32)(this.fileSizeSpinEdit.Value);
 				_memMap.DataTransmissionType = (DESFireDataTransmissionType)(this.dataTransmissionTypeComboBoxEdit.SelectedIndex);
@@ -540,9 +540,9 @@ namespace ELBETO.UniversalProgrammer.DESFireUniversalPlugin
 					this.noAuthDirListAccessCheckEdit.Checked = _memMap.AllowNoAuthDirectoryList;
 					this.appMasterKeyChangeCheckEdit.Checked = _memMap.AllowMasterAppKeyChange;
 					this.desFireKeyChangeModeComboBox.SelectedIndex = (int)_memMap.KeyChangeMode;
-					this.maxRecordsSpinEdit.Value = (UInt32)_memMap.MaxRecords;
-					this.lowerLimitSpinEdit.Value = (Int32)_memMap.ValueFileLowerLimit;
-					this.upperLimitSpinEdit.Value = (Int32)_memMap.ValueFileUpperLimit;
+					this.maxRecordsSpinEdit.Value = _memMap.MaxRecords;
+					this.lowerLimitSpinEdit.Value = _memMap.ValueFileLowerLimit;
+					this.upperLimitSpinEdit.Value = _memMap.ValueFileUpperLimit;
 					this.limitCreditEnabledCheckEdit.Checked = _memMap.LimitCreditEnabled;
 				}
 			}

@@ -382,7 +382,7 @@ namespace ELBETO.UniversalProgrammer.DESFireUniversalPlugin
                                 return string.Empty;
                             }
 
-                            CardInfo cardInfo = d.ScanFieldForCard();
+                            d.ScanFieldForCard();
                             DESfireVersion cardVersion = d.GetCardVersion();
                             // The card is scanned before its version is read. Only HardwareInfo is
                             // used to build the description, and a null version gives an empty
@@ -466,7 +466,7 @@ namespace ELBETO.UniversalProgrammer.DESFireUniversalPlugin
                                     return false;
                                 }
 
-                                CardInfo cardInfoObj = d.ScanFieldForCard();
+                                d.ScanFieldForCard();
                                 if (d.IsGenuineELBETOCard())
                                     cardInfo = string.Format("{0} {1}{2}", Resources.IsGenuineELBETOCard, Resources.True, Environment.NewLine);
                                 else

@@ -428,9 +428,6 @@ namespace ELBETO.UniversalProgrammer.DESFireUniversalPlugin
                     e.Cancel = true;
                 }
             }
-
-            string prev = e.PrevPage.Name;
-            string cur = e.Page.Name;
             #endregion
 
             #region Hit Finish if on correct page
